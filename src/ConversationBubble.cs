@@ -129,11 +129,10 @@ public class ConversationBubble : MonoBehaviour {
 	}
 	
     /// <summary>
-    /// Fires only when the other object has the same runtime type as this GameObject, which is
-    /// always GameObject.
+    /// Fires only when the player enters.
     /// </summary>
     void OnTriggerEnter2D(Collider2D col) {
-        if (col.gameObject.GetType() == this.gameObject.GetType()) {
+        if (col.gameObject.tag == "Player") {
             wordBubble.SetActive(true);
             BeginConversation();
         }

@@ -46,7 +46,7 @@ public class DialogueBubble : MonoBehaviour
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D col) {
 		// See if the Player is near.
-		if(col.gameObject.GetType() == this.gameObject.GetType()){
+		if(col.gameObject.tag == "Player"){
 			// If so show the message box.
 			wordBubble.SetActive(true);
 		}
@@ -54,7 +54,7 @@ public class DialogueBubble : MonoBehaviour
 	
 	void OnTriggerExit2D(Collider2D col) {
 		// See if the player left.
-		if(col.gameObject.GetType() == this.gameObject.GetType()){
+		if(col.gameObject.tag == "Player"){
 			// Let's use the active part of word bubble, that way we don't have to Instantiate memory 
 			// over and over if the player happens to decide to stand on the trigger area.
 			wordBubble.SetActive(false);

@@ -94,11 +94,7 @@ public class MainScript : MonoBehaviour
                     persistence.fly = true;
                 } else if (!goodChoice && persistence.wings) {
                     persistence.strength = true;
-                }
-
-                // Evaluated after the wings check, so wings and evil makes strength true here,
-                // which then grants horns too.
-                if (goodChoice && persistence.strength) {
+                } else if (goodChoice && persistence.strength) {
                     persistence.wings = true;
                 } else if (!goodChoice && persistence.strength) {
 					persistence.horns = true;
