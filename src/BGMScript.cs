@@ -3,10 +3,14 @@ using UnityEngine;
 public class BGMScript : MonoBehaviour {
 	
 	/// <summary>
-	/// Starts the music unless it is already playing, and always restarts it when Level0 loads;
-	/// DontDestroyOnLoad keeps it across scenes.
+	/// Starts the music unless it is already playing, or when it is created in Level0;
+	/// DontDestroyOnLoad keeps it across scenes, and a copy that a scene brings again removes itself.
 	/// </summary>
 	void Awake(){
+		if (FindObjectsOfType<BGMScript>().Length > 1) {
+			Destroy(gameObject);
+			return;
+		}
 		if (!audio.isPlaying || Application.loadedLevelName == "Level0") {
 			audio.Play();
 		}

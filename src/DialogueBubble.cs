@@ -5,13 +5,14 @@ public class DialogueBubble : MonoBehaviour
 	public string text;
 	private GameObject wordBubble;
 	/// <summary>
-	/// Fires when this field initialises, while the component is being created.
+	/// Found in Start, as the engine allows no scene lookup while the component is being created.
 	/// </summary>
-	private GameObject player = GameObject.FindGameObjectWithTag("Player");
+	private GameObject player;
 
 	// Use this for initialization
 	void Start ()
 	{
+		player = GameObject.FindGameObjectWithTag("Player");
 		// Create a text bubble object
 		wordBubble = Instantiate (Resources.Load("TextBubble")) as GameObject;
 		// Input NPC's text into text bubble

@@ -35,9 +35,15 @@ public class SceneTests : Host {
 		Assert.Equal("Title", Application.loadedLevelName);
 	}
 
-	[Fact]
-	public void OneMusicPlaysAcrossLevelsStopsOnTheCreditsAndReturnsOnLevel0() {
-		Level("Level0");
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void OneMusicPlaysAcrossLevelsStopsOnTheCreditsAndReturnsOnLevel0(bool level0HoldsIt) {
+		Level("Level0", () => {
+			if (level0HoldsIt) {
+				Object.Instantiate(Resources.Load("BGM"));
+			}
+		});
 		Level("Level1");
 		Load("Level0");
 		AudioSource music = Find<BGMScript>().audio;

@@ -54,6 +54,7 @@ namespace UnityEngine {
 		internal static readonly List<GameObject> scene = new List<GameObject>();
 		internal readonly List<Component> components = new List<Component>();
 		internal bool kept;
+		private static bool constructing;
 		private readonly bool inScene;
 		public string tag = "Untagged";
 		public int layer;
@@ -94,7 +95,13 @@ namespace UnityEngine {
 		}
 
 		internal Component AddComponent(Type type) {
-			Component component = (Component) Activator.CreateInstance(type);
+			Component component;
+			constructing = true;
+			try {
+				component = (Component) Activator.CreateInstance(type);
+			} finally {
+				constructing = false;
+			}
 			component.gameObject = this;
 			components.Add(component);
 			if (inScene && activeSelf && component is MonoBehaviour) {
@@ -111,7 +118,11 @@ namespace UnityEngine {
 			return scene.FirstOrDefault(g => g.activeSelf && g.name == name);
 		}
 
+		// As in Unity, not while a component is being created.
 		public static GameObject FindGameObjectWithTag(string tag) {
+			if (constructing) {
+				throw new InvalidOperationException("FindGameObjectWithTag is not allowed to be called from a MonoBehaviour constructor");
+			}
 			return scene.FirstOrDefault(g => g.activeSelf && g.tag == tag);
 		}
 
