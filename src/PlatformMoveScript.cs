@@ -21,16 +21,15 @@ public class PlatformMoveScript : MonoBehaviour {
 	/// is per physics tick, for example 0.09 units at 50 ticks a second gives 4.5 units a second.
 	/// </summary>
 	void FixedUpdate () {	
-		bool startPosSmaller = ((initialPosition.y - transform.position.y) > 0);
+		bool belowStart = initialPosition.y - transform.position.y > 0;
 		if (transform.position.y > initialPosition.y + distance) {
 			direction = false;
-		} else if (startPosSmaller) {
+		} else if (belowStart) {
             direction = true;
         }
         // Step sign follows direction; reversal happens only after crossing a bound, so overshoot
         // of up to one step can occur.
-        float temp = !direction ? -speed : speed;
-        Vector3 temp2 = new Vector3(transform.position.x, transform.position.y + temp, transform.position.z);
-        transform.position = temp2;
+        float step = !direction ? -speed : speed;
+        transform.position = new Vector3(transform.position.x, transform.position.y + step, transform.position.z);
 	}
 }

@@ -21,17 +21,16 @@ public class PlatformMoveScript2 : MonoBehaviour {
 	/// start, for example 12 units at 0.09 per tick takes about 134 ticks each way.
 	/// </summary>
 	void FixedUpdate () {	
-		bool startPosSmaller = ((initialPosition.y - transform.position.y) > 0);
+		bool belowStart = initialPosition.y - transform.position.y > 0;
 		if (transform.position.y > initialPosition.y + distance) {
 			direction = false;
-		} else if (startPosSmaller) {
+		} else if (belowStart) {
             direction = true;
         }
         // The sign of the step comes from direction, which changes only once a bound is exceeded,
         // allowing up to one step of overshoot.
-        float temp = !direction ? -speed : speed;
-        Vector3 temp2 = new Vector3(transform.position.x, transform.position.y + temp, transform.position.z);
-        transform.position = temp2;
+        float step = !direction ? -speed : speed;
+        transform.position = new Vector3(transform.position.x, transform.position.y + step, transform.position.z);
 		
 	}
 }
