@@ -81,17 +81,17 @@ public class ConversationBubble : MonoBehaviour {
 	/// and recoloured to match.
 	/// </summary>
 	void EndConversation () {
-		ControllerScript[] goArr; goArr = UnityEngine.Object.FindObjectsOfType<ControllerScript>();
-		foreach (ControllerScript go in goArr) { 
-			go.InputEnabled = true; 
+		ControllerScript[] controllers = FindObjectsOfType<ControllerScript>();
+		foreach (ControllerScript controller in controllers) { 
+			controller.InputEnabled = true; 
 		}
 		
 		// If the player chose the top options
 		if (firstOption) {
 			Debug.Log("You chose the Good Option");
 			
-			ChangeLevel[] cArr; cArr = UnityEngine.Object.FindObjectsOfType<ChangeLevel>();
-			foreach (ChangeLevel c in cArr) {
+			ChangeLevel[] exits = FindObjectsOfType<ChangeLevel>();
+			foreach (ChangeLevel c in exits) {
 				c.exitEnabled = true;
 				c.goodExit = true;
 				c.renderer.material.color = new Color32(152, 170, 255, 255);
@@ -99,8 +99,8 @@ public class ConversationBubble : MonoBehaviour {
 		} else {
 			Debug.Log("You chose the Evil Option");	
 			
-			ChangeLevel[] cArr; cArr = UnityEngine.Object.FindObjectsOfType<ChangeLevel>();
-			foreach (ChangeLevel c in cArr) {
+			ChangeLevel[] exits = FindObjectsOfType<ChangeLevel>();
+			foreach (ChangeLevel c in exits) {
 				c.exitEnabled = true;
 				c.goodExit = false;
 				c.renderer.material.color = new Color32(212, 44, 44, 255);
@@ -114,14 +114,13 @@ public class ConversationBubble : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		float move = Input.GetAxis("Horizontal");
 	}
 	
 	void BeginConversation() {
 		// Stop Player movement       
-        ControllerScript[] goArr; goArr = UnityEngine.Object.FindObjectsOfType<ControllerScript>();
-        foreach (ControllerScript go in goArr) { 
-			go.InputEnabled = false; 
+        ControllerScript[] controllers = FindObjectsOfType<ControllerScript>();
+        foreach (ControllerScript controller in controllers) { 
+			controller.InputEnabled = false; 
 		}
     }
 	

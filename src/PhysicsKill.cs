@@ -18,8 +18,8 @@ public class PhysicsKill : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D collision){
         if(collision.gameObject.tag == "PhysPlatform" || collision.gameObject.tag == "Heavy Block"){
             Debug.Log("You killed Greg");  
-            ChangeLevel[] cArr; cArr = UnityEngine.Object.FindObjectsOfType<ChangeLevel>();
-			foreach (ChangeLevel c in cArr) {
+            ChangeLevel[] exits = FindObjectsOfType<ChangeLevel>();
+			foreach (ChangeLevel c in exits) {
 				c.exitEnabled = true;
 				c.goodExit = false;
 				c.renderer.material.color = new Color32(212, 44, 44, 255);
