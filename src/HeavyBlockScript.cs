@@ -20,8 +20,8 @@ public class HeavyBlockScript : MonoBehaviour {
 		}
     }
 
-	void OnCollisionExit2D(Collision2D collision1){
-        if(collision1.gameObject.tag == "Player"){
+	void OnCollisionExit2D(Collision2D collision){
+        if(collision.gameObject.tag == "Player"){
 			audio.Stop();
         }
     }

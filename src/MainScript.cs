@@ -3,7 +3,7 @@ using UnityEngine;
 public class MainScript : MonoBehaviour
 {
         public string level;
-        private BGMScript bgm1;
+        private BGMScript bgm;
         private Persistence persistence;
         
 
@@ -21,14 +21,14 @@ public class MainScript : MonoBehaviour
                 GameObject gameObject = new GameObject();
                 gameObject.name = "Persistence";
                 gameObject.tag = "Persistence";
-                persistence = gameObject.AddComponent(typeof(Persistence).Name) as Persistence;
+                persistence = gameObject.AddComponent<Persistence>();
             }
             persistence.updatePlayer = true;
             
             // Find BGM object, create new one if doesn't exist
-            bgm1 = FindObjectOfType<BGMScript>();
-            if(!bgm1){
-                GameObject bgm = (GameObject) Instantiate(Resources.Load("BGM"));
+            bgm = FindObjectOfType<BGMScript>();
+            if(!bgm){
+                Instantiate(Resources.Load("BGM"));
 			}
         }
         
